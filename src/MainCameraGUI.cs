@@ -26,6 +26,12 @@ public class MainCameraGUI: MonoBehaviour{
 		// window is resized.
 		formWindow=new Rect(0,0,Screen.width,Screen.height);
 		loadName="myisland";
+		// The records table saved by Main's success window: slots 1 to 9, an empty slot at 999 so that
+		// any finished round beats it.
+		for(int i=1;i<10;i++){
+			names[i]=PlayerPrefs.GetString("name"+i,"");
+			totalPars[i]=PlayerPrefs.GetInt("totalPar"+i,999);
+		}
 	}
 	void OnMouseOver(){
 		Debug.Log ("dddd");

@@ -460,6 +460,7 @@ public class movecs : MonoBehaviour {
                 // count drops.
                 if (counter != o)
                 {
+                    GameObject.Find(counter.ToString()).name = o.ToString();
                     PlayerPrefs.SetString("buildingname" + o, PlayerPrefs.GetString("buildingname" + counter, "0"));
                     PlayerPrefs.SetFloat("lox" + o, PlayerPrefs.GetFloat("lox" + counter, 0));
                     PlayerPrefs.SetFloat("loy" + o, PlayerPrefs.GetFloat("loy" + counter, 0));
@@ -655,7 +656,8 @@ public class movecs : MonoBehaviour {
     {
         if (hit.gameObject.name.ToString() == "GameObject")
         {
-            GUI.Label(new Rect(0,Screen.height*0.3f,Screen.width,BUTTON_HEIGHT_2*2), "您暂时还不能离开小岛哦~");
+            saying = "您暂时还不能离开小岛哦~";
+            happened = System.DateTime.Now;
         }
        
 

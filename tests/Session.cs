@@ -14,7 +14,7 @@ public class Session {
 	static readonly (FieldInfo Key, object Value)[] statics = typeof(Main).Assembly.GetTypes()
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral)
-		.Select(f => (f, f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null))).ToArray();
+		.Select(f => (f, f.GetValue(null))).ToArray();
 
 	public readonly string prefs = Path.GetTempFileName();
 

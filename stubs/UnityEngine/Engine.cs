@@ -92,7 +92,10 @@ namespace UnityEngine {
 			}
 			destroyed.Clear();
 			Time.time += Time.deltaTime;
-			if (loading != null && ++loading.tenths >= 10) pendingLevel = loading.level;
+			if (loading != null) {
+				loading.tenths++;
+				if (loading.isDone) pendingLevel = loading.level;
+			}
 			if (pendingLevel != null) LoadLevel(pendingLevel);
 		}
 

@@ -72,7 +72,7 @@ public static class Scenes {
 		}
 		GameObject win = new GameObject("Win");
 		GameObject golf = Make("Golf", 100, 10.96924f, 100);
-		golf.AddComponent<Rigidbody>();
+		golf.AddComponent<Rigidbody>().drag = 1;
 		HitObject hit = golf.AddComponent<HitObject>();
 		golf.AddComponent<BallCollision>();
 		GameObject empty = Make("Empty", 100, 15.96924f, 100);

@@ -70,7 +70,7 @@ public class GolfTests {
 		Vector3 aim = GameObject.Find("Empty").transform.TransformDirection(Vector3.forward);
 		Assert.Equal(340, GameObject.Find("Empty").transform.rotation.eulerAngles.y, 2);
 		s.Run("click hit");
-		Near(new Vector3(aim.x, 0, aim.z) * 40 * (float)Math.Cos(0.5) + new Vector3(0, 40 * (float)Math.Sin(0.5), 0), Velocity());
+		Near((new Vector3(aim.x, 0, aim.z) * 40 * (float)Math.Cos(0.5) + new Vector3(0, 40 * (float)Math.Sin(0.5), 0)) * 0.98f, Velocity());
 		Assert.StartsWith("Box 第1洞  杆数：1  总杆数：1  角度：28  力度：2000\n", s.Screen);
 		Assert.Equal(Main.STAT_FLY, Main.stat);
 		Assert.DoesNotContain("Button [hit]", s.Screen);
@@ -81,29 +81,22 @@ public class GolfTests {
 	public void G3_TerrainFrictionStopsOnlyASlowBallThatTouchesIt() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
-		s.Run("slide 力度 2000", "click hit", "frames 20");
-		Assert.Equal(40, Velocity().magnitude, 3);
-		s.Run("slide 力度 20", "leave Golf Terrain");
-		GameObject.Find("Golf").rigidbody.Sleep();
-		s.Run("frames 1", "slide 角度 0.5", "click hit", "frames 30");
-		Assert.Equal(0.4f, Velocity().magnitude, 3);
-		s.Run("collide Golf Terrain");
-		Main.isTerrainCollision = false;
-		s.Run("frames 1");
-		Assert.True(Main.isTerrainCollision);
-		s.Run("frames 30");
+		s.Run("slide 力度 100", "slide 角度 0.3", "click hit", "collide Golf Terrain", "frames 20");
+		Assert.Equal(2 * Math.Pow(0.98, 22), Velocity().magnitude, 4);
+		s.Run("frames 100");
 		Near(Vector3.zero, Velocity());
 		Assert.Equal(Main.STAT_READY, Main.stat);
 		Assert.Contains("Button [hit]", s.Screen);
-		s.Run("leave Golf Terrain");
+		s.Run("click hit", "leave Golf Terrain", "frames 100");
 		Assert.False(Main.isTerrainCollision);
+		Assert.Equal(2 * Math.Pow(0.98, 102), Velocity().magnitude, 4);
 	}
 
 	[Fact]
 	public void G4_WaterReturnsTheBallToTheShotsStart() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
-		s.Run("slide 力度 20", "slide 角度 0.5", "click hit", "frames 40", "slide 力度 2000");
+		s.Run("slide 力度 100", "slide 角度 0.5", "click hit", "frames 150", "slide 力度 2000");
 		Vector3 start = s.Where("Golf");
 		Assert.True((start - s.Where("To1")).magnitude > 0.05f);
 		s.Run("click hit", "frames 10");
@@ -119,7 +112,7 @@ public class GolfTests {
 	public void G5_HoleInThenNextHole() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
-		s.Run("slide 力度 20", "click hit", "collide Golf DWater", "click hit", "collide Golf Win");
+		s.Run("slide 力度 100", "click hit", "collide Golf DWater", "click hit", "collide Golf Win");
 		Assert.Contains("Window [systemwindow]\nLabel [labelcenter] 成功\nLabel [labelcenter] 总杆数:2\nLabel [labelcenter] 第1洞:2\nButton [mybutton] 下一关", s.Screen);
 		s.Run("leave Golf Win", "click 下一关");
 		Assert.StartsWith("Box 第2洞  杆数：0  总杆数：2", s.Screen);
@@ -173,15 +166,15 @@ public class GolfTests {
 		s.Enter("新游戏");
 		s.Run("click hit", "collide Golf Win", "click 下一关", "click hit", "frames 5");
 		s.Run("click systemButton", "click 保存进度");
-		Vector3 saved = s.Where("Golf") - Velocity() * 0.02f;
+		Vector3 velocity = Velocity(), saved = s.Where("Golf") - velocity * 0.02f;
 		s.Run("frames 20", "click systemButton", "click 返回主菜单");
 		Assert.Equal("GolfStart", Engine.scene);
 		s.Enter("新游戏");
 		Assert.StartsWith("Box 第1洞  杆数：0  总杆数：0", s.Screen);
 		s.Run("click systemButton", "click 载入进度");
 		Assert.StartsWith("Box 第2洞  杆数：1  总杆数：2", s.Screen);
-		Near(saved + Velocity() * 0.02f, s.Where("Golf"));
-		Assert.Equal(20, Velocity().magnitude, 3);
+		Near(saved + velocity * 0.02f, s.Where("Golf"));
+		Near(velocity, Velocity());
 		Assert.Equal(1, Main.stationPars[0]);
 	}
 

@@ -73,7 +73,9 @@ namespace UnityEngine {
 			Each("FixedUpdate");
 			foreach (var go in objects.ToArray()) {
 				Rigidbody body = go.rigidbody;
-				if (body != null) go.transform.position += body.velocity * Time.deltaTime;
+				if (body == null) continue;
+				body.velocity *= Math.Max(0, 1 - body.drag * Time.deltaTime);
+				go.transform.position += body.velocity * Time.deltaTime;
 			}
 			foreach (var pair in contacts.ToArray()) {
 				pair[0].SendMessage("OnCollisionStay", new Collision(pair[1]));
@@ -155,10 +157,11 @@ namespace UnityEngine {
 			return true;
 		}
 
-		internal static float Slider(float value) {
+		/// <summary>The host's value for the label drawn last, kept between the slider's two end values.</summary>
+		internal static float Slider(float value, float end1, float end2) {
 			Draw("Slider", null, value.ToString());
 			float set;
-			if (lastLabel != null && slides.Remove(lastLabel.Trim(), out set)) return set;
+			if (lastLabel != null && slides.Remove(lastLabel.Trim(), out set)) return Math.Clamp(set, Math.Min(end1, end2), Math.Max(end1, end2));
 			return value;
 		}
 

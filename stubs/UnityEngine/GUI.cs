@@ -101,7 +101,7 @@ namespace UnityEngine {
 		}
 
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue, string slider, string thumb) {
-			return Engine.Slider(value);
+			return Engine.Slider(value, topValue, bottomValue);
 		}
 	}
 
@@ -123,7 +123,7 @@ namespace UnityEngine {
 		}
 
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) {
-			return Engine.Slider(value);
+			return Engine.Slider(value, leftValue, rightValue);
 		}
 
 		public static void BeginArea(Rect screenRect) {

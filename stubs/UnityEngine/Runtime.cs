@@ -7,10 +7,12 @@ using System.IO;
 using System.Net;
 
 namespace UnityEngine {
-	/// <summary>No gravity and no contact detection: the player loop moves it by its velocity each frame.</summary>
+	/// <summary>No gravity and no contact detection: each frame the player loop shrinks its velocity by
+	/// drag·deltaTime of itself (never past zero), then moves it by its velocity.</summary>
 	public class Rigidbody : Component {
 		public Vector3 velocity = Vector3.zero;
 		public Vector3 angularVelocity = Vector3.zero;
+		public float drag = 0;
 
 		/// <summary>A push over one physics step on a mass of 1.</summary>
 		public void AddForce(Vector3 force) {

@@ -70,7 +70,7 @@ public class Building : MonoBehaviour {
 		// Spawns only the building for exactly this rank; ranks outside 1 to 19 spawn nothing.
 		if(rank == 1) modelsetup1(4,0.5f);
 		if(rank == 2) modelsetup1(36,1);
-		if(rank == 3) modelsetup2(38,1);
+		if(rank == 3) modelsetup2(38,0.9937f);
 		if(rank == 4) modelsetup2(5,0.9937f);
 		if(rank == 5) modelsetup1(16,1);
 		if(rank == 6) modelsetup1(39,1);
@@ -139,9 +139,7 @@ public class Building : MonoBehaviour {
 		foreach(Component child in components){
 			if (!components2.Contains(child.name)) {
 				components2.Add(child.name);
-				// Find searches the whole scene by name, so it returns the first object with that
-				// name in the scene.
-				GameObject r = GameObject.Find(child.name);
+				GameObject r = child.gameObject;
 				r.AddComponent("Message");
 				r.AddComponent("MeshCollider");
 				

@@ -97,10 +97,10 @@ public class HitObject : MonoBehaviour {
 	
 	private void NowForce() {
 		frame++;
+		time += Time.deltaTime;	//@deltaTime - secound
 		
 		// 加速度を計算
 		if (frame == 10) {
-			time += Time.deltaTime;	//@deltaTime - secound
 			curVel = this.rigidbody.velocity;
 			accel = (curVel - oldVel) / time;
 			oldVel = curVel;

@@ -159,10 +159,11 @@ public class Main : MonoBehaviour
 		// 系统菜单窗口
 		if (isSystemUI)
 		{
-			// While the system menu is open, preStat is overwritten with STAT_Window on every
-			// OnGUI pass after the first, so "继续游戏" restores whatever stat held on the last pass,
-			// not the state from before the menu opened.
-			preStat = stat;
+			// preStat keeps the state from before the window opened, the success state included.
+			if (stat != STAT_Window)
+			{
+				preStat = stat;
+			}
 
 			stat = STAT_Window;
 
@@ -174,7 +175,10 @@ public class Main : MonoBehaviour
 		// 设置窗口
 		if (isSettingWindow)
 		{
-			preStat = stat;
+			if (stat != STAT_Window)
+			{
+				preStat = stat;
+			}
 
 			stat = STAT_Window;
 			
@@ -209,10 +213,10 @@ public class Main : MonoBehaviour
 	void Update ()
 	{
 		// 如果状态为成功，不再设置状态
-		if (stat != STAT_SUCCESS)
+		if (stat != STAT_SUCCESS && (stat != STAT_Window || preStat != STAT_SUCCESS))
 		{
-			// Update holds STAT_SUCCESS once set: nothing in the ball's motion can switch the game
-			// back to ready or fly after the last hole.
+			// Update holds STAT_SUCCESS once set, also while a window is open over it: nothing in
+			// the ball's motion can switch the game back to ready or fly after the last hole.
 			if (isGolfFly())
 			{
 				// 设置状态为运动
@@ -252,11 +256,15 @@ public class Main : MonoBehaviour
 			PlayerPrefs.SetInt("rotV", rotV);
 			
 			isSettingWindow = false;
+
+			stat = preStat;
 		}
 		
 		if (GUILayout.Button("取消", "mybutton", GUILayout.Width(WINDOW_BUTTON_WIDTH), GUILayout.Height(WINDOW_BUTTON_HEIGHT)))
 		{
 			isSettingWindow = false;
+
+			stat = preStat;
 		}
 	}
 	
@@ -545,6 +553,9 @@ public class Main : MonoBehaviour
 		// The fallbacks only matter when no save exists; then the ball lands at (100,100,100) with
 		// the flag on hole 1.
 		stat = PlayerPrefs.GetInt("status", STAT_READY);
+
+		// A loaded game goes on from its own state, not from the one shown before the menu opened.
+		preStat = stat;
 		
 		totalPar = PlayerPrefs.GetInt("totalPar", 0);
 		

@@ -128,6 +128,7 @@ public class GolfTests {
 		s.Enter("继续");
 		s.Run("collide Golf Win");
 		Assert.Contains("Window [systemwindow] 成功\nLabel [labelcenter] 总杆数：40\nLabel 恭喜您突破了记录！\nLabel 请输入您的尊姓大名：\nTextField\nButton [mybutton] 保存", s.Screen);
+		s.Run("click systemButton", "frames 3", "click 继续游戏", "click systemButton", "click 设置", "click 取消");
 		s.Run("type \"ann lee\"", "click 保存");
 		Assert.Contains("Label amy：总杆数 30\nLabel ann lee：总杆数 40\nLabel bo：总杆数 50\nLabel ：总杆数 999\n", s.Screen);
 		s.Run("click 返回主界面");

@@ -93,7 +93,7 @@ public class Main : MonoBehaviour
 	private int preStat = stat;
 	
 	// 用户名
-	private string name = string.Empty;
+	private string userName = string.Empty;
 	#endregion
 
 
@@ -404,15 +404,15 @@ public class Main : MonoBehaviour
 								
 				// Input is capped at 30 characters before escaping; escaping can make the stored
 				// name longer than that.
-				name = GUILayout.TextField(name, 30);
+				userName = GUILayout.TextField(userName, 30);
 				
 				if (GUILayout.Button("保存", "mybutton", GUILayout.Width(WINDOW_BUTTON_WIDTH), GUILayout.Height(WINDOW_BUTTON_HEIGHT)))
 				{
 					// 将汉字变成编码存入
-					name = WWW.EscapeURL(name);
+					userName = WWW.EscapeURL(userName);
 					
 					// 先把最后一位放进去
-					MainCameraGUI.names[9] = name;
+					MainCameraGUI.names[9] = userName;
 					// The new score goes in the last slot and one backward pass of swaps carries
 					// it up to its place, which keeps the table sorted ascending as long as it
 					// already was. Example: pars {…,80,90,95} with 85 in slot 9 ends as

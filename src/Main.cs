@@ -483,12 +483,12 @@ public class Main : MonoBehaviour
 	{
 		Vector3 vet = ball.transform.rigidbody.velocity;
 
-		// Speed is the vector length; since a square root is never negative, the Abs is redundant.
+		// Speed is the vector length.
 		// Only an exactly zero speed counts as at rest, so a ball still creeping keeps the game in
 		// the fly state.
-		float tmpV = Mathf.Pow(Mathf.Pow(vet.x, 2) + Mathf.Pow(vet.y, 2) + Mathf.Pow(vet.z, 2), 0.5f);
+		float speed = Mathf.Pow(Mathf.Pow(vet.x, 2) + Mathf.Pow(vet.y, 2) + Mathf.Pow(vet.z, 2), 0.5f);
 
-		if (Mathf.Abs(tmpV) == 0)
+		if (speed == 0)
 		{
 			// 成功了，防止不能左右旋转
 			return false;

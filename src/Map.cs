@@ -13,7 +13,7 @@ public class Map : MonoBehaviour
 	public Texture2D map;
 
 	private GameObject plane;
-	private GameObject cube;
+	private GameObject ball;
 
 	//相机
 	private GameObject camera;
@@ -52,7 +52,7 @@ public class Map : MonoBehaviour
 		
 		plane = GameObject.Find("Terrain");
 		
-		cube = GameObject.Find("Golf");
+		ball = GameObject.Find("Golf");
 
 		camera = GameObject.Find("Main Camera");
 		
@@ -93,9 +93,9 @@ public class Map : MonoBehaviour
 			GUI.DrawTexture(new Rect(bitmapX, bitmapY,bitmapWidth,bitmapHeight), map, ScaleMode.StretchToFill, true, 0.0f);
 			
 			// 绘制地图指针
-			if(Main.stat == 3)
+			if(Main.stat == Main.STAT_FLY)
 			{
-				// A value of 3 is Main.STAT_FLY: the ball marker shows only while the ball moves.
+				// The ball marker shows only while the ball moves.
 				GUI.DrawTexture (new Rect (mapCube_x - 5, mapCube_y - 5, 10,10), map_cube);
 			}
 
@@ -108,13 +108,13 @@ public class Map : MonoBehaviour
 	private void check()
 	{
 		// 小球的现实坐标
-		float cube_x = cube.transform.position.x ;
-		float cube_y = cube.transform.position.z ;
+		float ball_x = ball.transform.position.x ;
+		float ball_y = ball.transform.position.z ;
 		// World x and z from 0 to 2000 map across the map rectangle, with z flipped because GUI y
 		// grows downward. Example: on a 1000x800 screen, x=1000 gives 500 and z=0 gives
 		// 100+400=500.
-		mapCube_x = bitmapX + bitmapWidth / mapWidth * cube_x ;
-		mapCube_y = bitmapY + bitmapHeight- bitmapHeight / mapHeight * cube_y;
+		mapCube_x = bitmapX + bitmapWidth / mapWidth * ball_x ;
+		mapCube_y = bitmapY + bitmapHeight- bitmapHeight / mapHeight * ball_y;
 
 		// 相机的现实坐标
 		float _camera_x = camera.transform.position.x ;
@@ -125,10 +125,8 @@ public class Map : MonoBehaviour
 		camera_y =Screen.height- bitmapY -bitmapHeight + bitmapHeight  / mapHeight * _camera_y;
 
 		// 实物指针
-		float __cube_x = cube.transform.position.x ;
-		float __cube_y = cube.transform.position.z ;
-		empty_x = bitmapX + bitmapWidth / mapWidth * __cube_x ;
-		empty_y = Screen.height - bitmapY - bitmapHeight + bitmapHeight  / mapHeight * __cube_y;
+		empty_x = bitmapX + bitmapWidth / mapWidth * ball_x ;
+		empty_y = Screen.height - bitmapY - bitmapHeight + bitmapHeight  / mapHeight * ball_y;
 		
 		// 球洞现实坐标
 		float hole_x = hole.transform.position.x ;
@@ -142,9 +140,9 @@ public class Map : MonoBehaviour
     /// </summary>
 	void OnPostRender()
 	{
-		// Arrow drawn only in the ready state, 2, pointing away from the camera through the ball's
+		// Arrow drawn only in the ready state, pointing away from the camera through the ball's
 		// map position.
-		if(Main.isMap && Main.stat == 2)
+		if(Main.isMap && Main.stat == Main.STAT_READY)
 		{
 			float lineWidth = 5;
 

@@ -23,12 +23,12 @@ public class Message : MonoBehaviour {
 	}
 	
 	//responssor
-	void ReceiveSendMessage(string String)//参数类型string
+	void ReceiveSendMessage(string message)//参数类型string
 	{
 		// Any component on a parent with this method also receives the message and overwrites
 		// BigClone with its own object.
 		movecs.BigClone = gameObject; //保存当前游戏物体
-		movecs.stat = 3;
+		movecs.stat = STAT_BUILDING;
 	}
 	
 }

@@ -19,7 +19,7 @@ public class bouseset : MonoBehaviour
 		if(movecs.stat != 4)
 		{
 			movecs.BigClone = gameObject; //保存当前游戏物
-			movecs.stat = 3;
+			movecs.stat = STAT_BUILDING;
 		}
 	}
 }

@@ -121,57 +121,55 @@ public class HitObject : MonoBehaviour {
 	}
 	
 	private void SpeedFriction() {
-		Vector3 pShphere = this.rigidbody.velocity;
-		Vector3 vShphere = new Vector3( pShphere.x, pShphere.y, pShphere.z );
+		Vector3 velocity = this.rigidbody.velocity;
 	    
 		// A nonzero y guarantees a nonzero magnitude for the divisions. Only slow balls are
 		// braked, losing speed at 1 unit per second along their direction; for example, at 60 fps,
 		// 0.5 drops by about 0.017 per frame.
-		if(vShphere.y != 0 &&
-			vShphere.magnitude <= minSpeed
+		if(velocity.y != 0 &&
+			velocity.magnitude <= minSpeed
 		 )
 			
 			{
 		    
-			float mintt = vShphere.x / vShphere.magnitude * Time.deltaTime;
-			float minty = vShphere.y / vShphere.magnitude * Time.deltaTime;
-			float mintz = vShphere.z / vShphere.magnitude * Time.deltaTime;
+			float mintt = velocity.x / velocity.magnitude * Time.deltaTime;
+			float minty = velocity.y / velocity.magnitude * Time.deltaTime;
+			float mintz = velocity.z / velocity.magnitude * Time.deltaTime;
 		    
 			// An axis is clamped to zero rather than crossing its sign.
-			if( Mathf.Abs( vShphere.x ) <= Mathf.Abs( mintt ) ) { vShphere.x = 0; }
-			else { vShphere.x -= mintt; }
+			if( Mathf.Abs( velocity.x ) <= Mathf.Abs( mintt ) ) { velocity.x = 0; }
+			else { velocity.x -= mintt; }
 		    
-			if( Mathf.Abs( vShphere.y ) <= Mathf.Abs( minty ) ) { vShphere.y = 0; }
-			else { vShphere.y -= minty; }
+			if( Mathf.Abs( velocity.y ) <= Mathf.Abs( minty ) ) { velocity.y = 0; }
+			else { velocity.y -= minty; }
 		    
-			if( Mathf.Abs( vShphere.z ) <= Mathf.Abs( mintz ) ) { vShphere.z = 0; }
-			else { vShphere.z -= mintz; }
-			if(vShphere.magnitude < 100000){
-				this.rigidbody.velocity = vShphere;
+			if( Mathf.Abs( velocity.z ) <= Mathf.Abs( mintz ) ) { velocity.z = 0; }
+			else { velocity.z -= mintz; }
+			if(velocity.magnitude < 100000){
+				this.rigidbody.velocity = velocity;
 			}
 	    }
 	}
 	
 	private void AngularFriction() {
-		Vector3 pSphere = this.rigidbody.angularVelocity;
-		Vector3 vSphere = new Vector3( pSphere.x, pSphere.y, pSphere.z );
+		Vector3 spin = this.rigidbody.angularVelocity;
 	    
 		// Spin is reduced by aw per second along its own axis. Zero spin makes these NaN; NaN then
 		// fails the cap check, so angular velocity is left unchanged.
-		float vt = vSphere.x / vSphere.magnitude * aw * Time.deltaTime;
-		float vy = vSphere.y / vSphere.magnitude * aw * Time.deltaTime;
-		float vz = vSphere.z / vSphere.magnitude * aw * Time.deltaTime;
+		float vt = spin.x / spin.magnitude * aw * Time.deltaTime;
+		float vy = spin.y / spin.magnitude * aw * Time.deltaTime;
+		float vz = spin.z / spin.magnitude * aw * Time.deltaTime;
 	    
-		if( Mathf.Abs( vSphere.x ) <= Mathf.Abs( vt ) ) { vSphere.x = 0; }
-		else { vSphere.x -= vt; }
+		if( Mathf.Abs( spin.x ) <= Mathf.Abs( vt ) ) { spin.x = 0; }
+		else { spin.x -= vt; }
 	    
-		if( Mathf.Abs( vSphere.y ) <= Mathf.Abs( vy ) ) { vSphere.y = 0; }
-		else { vSphere.y -= vy; }
+		if( Mathf.Abs( spin.y ) <= Mathf.Abs( vy ) ) { spin.y = 0; }
+		else { spin.y -= vy; }
 	    
-		if( Mathf.Abs( vSphere.z ) <= Mathf.Abs( vz ) ) { vSphere.z = 0; }
-		else { vSphere.z -= vz; }
-		if(vSphere.magnitude < 1000000){
-        	this.rigidbody.angularVelocity = vSphere;
+		if( Mathf.Abs( spin.z ) <= Mathf.Abs( vz ) ) { spin.z = 0; }
+		else { spin.z -= vz; }
+		if(spin.magnitude < 1000000){
+        	this.rigidbody.angularVelocity = spin;
 		}
 	}
 }

@@ -356,25 +356,25 @@ public class movecs : MonoBehaviour {
                 BigClone.name = (counter.ToString());
                 PlayerPrefs.SetInt("buildingcounter", counter);
                 PlayerPrefs.SetString("buildingname" + counter, (getnumber.ToString() + "m"));
-                PlayerPrefs.SetFloat("lox" + counter, float.Parse(BigClone.transform.position.x.ToString()));
-                PlayerPrefs.SetFloat("loy" + counter, float.Parse(BigClone.transform.position.y.ToString()));
-                PlayerPrefs.SetFloat("loz" + counter, float.Parse(BigClone.transform.position.z.ToString()));
-                PlayerPrefs.SetFloat("rox" + counter, float.Parse(BigClone.transform.rotation.eulerAngles.x.ToString()));
-                PlayerPrefs.SetFloat("roy" + counter, float.Parse(BigClone.transform.rotation.eulerAngles.y.ToString()));
-                PlayerPrefs.SetFloat("roz" + counter, float.Parse(BigClone.transform.rotation.eulerAngles.z.ToString()));
-                PlayerPrefs.SetFloat("scx" + counter, float.Parse(BigClone.transform.localScale.x.ToString()));
-                PlayerPrefs.SetFloat("scy" + counter, float.Parse(BigClone.transform.localScale.y.ToString()));
-                PlayerPrefs.SetFloat("scz" + counter, float.Parse(BigClone.transform.localScale.z.ToString()));
+                PlayerPrefs.SetFloat("lox" + counter, BigClone.transform.position.x);
+                PlayerPrefs.SetFloat("loy" + counter, BigClone.transform.position.y);
+                PlayerPrefs.SetFloat("loz" + counter, BigClone.transform.position.z);
+                PlayerPrefs.SetFloat("rox" + counter, BigClone.transform.rotation.eulerAngles.x);
+                PlayerPrefs.SetFloat("roy" + counter, BigClone.transform.rotation.eulerAngles.y);
+                PlayerPrefs.SetFloat("roz" + counter, BigClone.transform.rotation.eulerAngles.z);
+                PlayerPrefs.SetFloat("scx" + counter, BigClone.transform.localScale.x);
+                PlayerPrefs.SetFloat("scy" + counter, BigClone.transform.localScale.y);
+                PlayerPrefs.SetFloat("scz" + counter, BigClone.transform.localScale.z);
 
                 int money = PlayerPrefs.GetInt("money", 1000);
                 // The cost is charged here. buildhouse only checked that money covered it when the
                 // purchase started.
-                money = money - Building.buildingcost((getnumber).ToString() + "m");
+                money = money - Building.buildingcost(getnumber.ToString() + "m");
 
                 int exp = PlayerPrefs.GetInt("exp", 0);
                 // Buying grants exp equal to cost/20 using integer division. A cost of 400 gives
                 // 20, and any cost under 20 gives 0.
-                exp = exp + (Building.buildingcost((getnumber).ToString() + "m") / 20);
+                exp = exp + (Building.buildingcost(getnumber.ToString() + "m") / 20);
                 if (exp > 500000)
                 {
                     exp = 500000;
@@ -413,12 +413,12 @@ public class movecs : MonoBehaviour {
                 // Confirming a move rewrites only the position and rotation of this building's
                 // slot. The saved scale is left unchanged.
                 int go = int.Parse(BigClone.name);
-                PlayerPrefs.SetFloat("lox" + go, float.Parse(BigClone.transform.position.x.ToString()));
-                PlayerPrefs.SetFloat("loy" + go, float.Parse(BigClone.transform.position.y.ToString()));
-                PlayerPrefs.SetFloat("loz" + go, float.Parse(BigClone.transform.position.z.ToString()));
-                PlayerPrefs.SetFloat("rox" + go, float.Parse(BigClone.transform.rotation.eulerAngles.x.ToString()));
-                PlayerPrefs.SetFloat("roy" + go, float.Parse(BigClone.transform.rotation.eulerAngles.y.ToString()));
-                PlayerPrefs.SetFloat("roz" + go, float.Parse(BigClone.transform.rotation.eulerAngles.z.ToString()));
+                PlayerPrefs.SetFloat("lox" + go, BigClone.transform.position.x);
+                PlayerPrefs.SetFloat("loy" + go, BigClone.transform.position.y);
+                PlayerPrefs.SetFloat("loz" + go, BigClone.transform.position.z);
+                PlayerPrefs.SetFloat("rox" + go, BigClone.transform.rotation.eulerAngles.x);
+                PlayerPrefs.SetFloat("roy" + go, BigClone.transform.rotation.eulerAngles.y);
+                PlayerPrefs.SetFloat("roz" + go, BigClone.transform.rotation.eulerAngles.z);
 
 
                 stat = STAT_GENERAL;
@@ -427,7 +427,7 @@ public class movecs : MonoBehaviour {
             // this session.
             if (GUI.Button(new Rect(Screen.width * 0.72f, Screen.height * 0.73f - BUTTON_HEIGHT_2, BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "deny"))// 不要
             {
-                int ol = int.Parse(BigClone.name.ToString());
+                int ol = int.Parse(BigClone.name);
                 Quaternion quan = Quaternion.identity;
                 quan.eulerAngles = new Vector3(PlayerPrefs.GetFloat("rox" + ol, 0), PlayerPrefs.GetFloat("roy" + ol, 0), PlayerPrefs.GetFloat("roz" + ol, 0));
                 BigClone.transform.rotation = quan;
@@ -440,7 +440,7 @@ public class movecs : MonoBehaviour {
             // building's income from the rate.
             if (GUI.Button(new Rect(Screen.width * 0.84f , Screen.height * 0.73f - BUTTON_HEIGHT_2, BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "de"))
             {
-                int o = int.Parse(BigClone.name.ToString());
+                int o = int.Parse(BigClone.name);
                 int counter = PlayerPrefs.GetInt("buildingcounter", 0);
                 moneygetpers = PlayerPrefs.GetFloat("moneygetpers", 0);
                 moneygetpers -= Building.buildinginco((PlayerPrefs.GetString("buildingname" + o, string.Empty)));
@@ -654,7 +654,7 @@ public class movecs : MonoBehaviour {
     CharacterController controller;
     void OnControllerColliderHit(ControllerColliderHit hit)
     {
-        if (hit.gameObject.name.ToString() == "GameObject")
+        if (hit.gameObject.name == "GameObject")
         {
             saying = "您暂时还不能离开小岛哦~";
             happened = System.DateTime.Now;

@@ -63,8 +63,8 @@ public class movecs : MonoBehaviour {
         int buildcount = PlayerPrefs.GetInt("buildingcounter", 0);
         for (int i = 1; i <= buildcount; i++)
         {
-            GameObject your = GameObject.Find(PlayerPrefs.GetString("buildingname" + i, "0"));
-            GameObject clone = (GameObject)Instantiate(your, your.transform.position, your.transform.rotation);
+            GameObject prefab = GameObject.Find(PlayerPrefs.GetString("buildingname" + i, "0"));
+            GameObject clone = (GameObject)Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
             // The clone is named after its slot number because the move, cancel and sell code
             // finds the slot again with int.Parse(BigClone.name).
             clone.name = i.ToString();
@@ -412,13 +412,13 @@ public class movecs : MonoBehaviour {
             {// 保存并退出
                 // Confirming a move rewrites only the position and rotation of this building's
                 // slot. The saved scale is left unchanged.
-                int go = int.Parse(BigClone.name);
-                PlayerPrefs.SetFloat("lox" + go, BigClone.transform.position.x);
-                PlayerPrefs.SetFloat("loy" + go, BigClone.transform.position.y);
-                PlayerPrefs.SetFloat("loz" + go, BigClone.transform.position.z);
-                PlayerPrefs.SetFloat("rox" + go, BigClone.transform.rotation.eulerAngles.x);
-                PlayerPrefs.SetFloat("roy" + go, BigClone.transform.rotation.eulerAngles.y);
-                PlayerPrefs.SetFloat("roz" + go, BigClone.transform.rotation.eulerAngles.z);
+                int slot = int.Parse(BigClone.name);
+                PlayerPrefs.SetFloat("lox" + slot, BigClone.transform.position.x);
+                PlayerPrefs.SetFloat("loy" + slot, BigClone.transform.position.y);
+                PlayerPrefs.SetFloat("loz" + slot, BigClone.transform.position.z);
+                PlayerPrefs.SetFloat("rox" + slot, BigClone.transform.rotation.eulerAngles.x);
+                PlayerPrefs.SetFloat("roy" + slot, BigClone.transform.rotation.eulerAngles.y);
+                PlayerPrefs.SetFloat("roz" + slot, BigClone.transform.rotation.eulerAngles.z);
 
 
                 stat = STAT_GENERAL;
@@ -427,11 +427,11 @@ public class movecs : MonoBehaviour {
             // this session.
             if (GUI.Button(new Rect(Screen.width * 0.72f, Screen.height * 0.73f - BUTTON_HEIGHT_2, BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "deny"))// 不要
             {
-                int ol = int.Parse(BigClone.name);
+                int slot = int.Parse(BigClone.name);
                 Quaternion quan = Quaternion.identity;
-                quan.eulerAngles = new Vector3(PlayerPrefs.GetFloat("rox" + ol, 0), PlayerPrefs.GetFloat("roy" + ol, 0), PlayerPrefs.GetFloat("roz" + ol, 0));
+                quan.eulerAngles = new Vector3(PlayerPrefs.GetFloat("rox" + slot, 0), PlayerPrefs.GetFloat("roy" + slot, 0), PlayerPrefs.GetFloat("roz" + slot, 0));
                 BigClone.transform.rotation = quan;
-                BigClone.transform.position = new Vector3(PlayerPrefs.GetFloat("lox" + ol, 0), PlayerPrefs.GetFloat("loy" + ol, 0), PlayerPrefs.GetFloat("loz" + ol, 0));
+                BigClone.transform.position = new Vector3(PlayerPrefs.GetFloat("lox" + slot, 0), PlayerPrefs.GetFloat("loy" + slot, 0), PlayerPrefs.GetFloat("loz" + slot, 0));
 
                 stat = STAT_GENERAL;
 
@@ -440,13 +440,13 @@ public class movecs : MonoBehaviour {
             // building's income from the rate.
             if (GUI.Button(new Rect(Screen.width * 0.84f , Screen.height * 0.73f - BUTTON_HEIGHT_2, BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "de"))
             {
-                int o = int.Parse(BigClone.name);
+                int slot = int.Parse(BigClone.name);
                 int counter = PlayerPrefs.GetInt("buildingcounter", 0);
                 moneygetpers = PlayerPrefs.GetFloat("moneygetpers", 0);
-                moneygetpers -= Building.buildinginco((PlayerPrefs.GetString("buildingname" + o, string.Empty)));
+                moneygetpers -= Building.buildinginco(PlayerPrefs.GetString("buildingname" + slot, string.Empty));
 
                 int money = PlayerPrefs.GetInt("money", 1000);
-                money = money + (int)(Building.buildingcost((PlayerPrefs.GetString("buildingname" + o, string.Empty))) * 0.5f);
+                money = money + (int)(Building.buildingcost(PlayerPrefs.GetString("buildingname" + slot, string.Empty)) * 0.5f);
                 if (money > 10000000) {
                     money = 10000000;
                 }
@@ -458,19 +458,19 @@ public class movecs : MonoBehaviour {
                 // To keep slots contiguous, the last slot's data is copied into the freed slot,
                 // then the count drops by one. If the sold building is already last, only the
                 // count drops.
-                if (counter != o)
+                if (counter != slot)
                 {
-                    GameObject.Find(counter.ToString()).name = o.ToString();
-                    PlayerPrefs.SetString("buildingname" + o, PlayerPrefs.GetString("buildingname" + counter, "0"));
-                    PlayerPrefs.SetFloat("lox" + o, PlayerPrefs.GetFloat("lox" + counter, 0));
-                    PlayerPrefs.SetFloat("loy" + o, PlayerPrefs.GetFloat("loy" + counter, 0));
-                    PlayerPrefs.SetFloat("loz" + o, PlayerPrefs.GetFloat("loz" + counter, 0));
-                    PlayerPrefs.SetFloat("rox" + o, PlayerPrefs.GetFloat("rox" + counter, 0));
-                    PlayerPrefs.SetFloat("roy" + o, PlayerPrefs.GetFloat("roy" + counter, 0));
-                    PlayerPrefs.SetFloat("roz" + o, PlayerPrefs.GetFloat("roz" + counter, 0));
-                    PlayerPrefs.SetFloat("scx" + o, PlayerPrefs.GetFloat("scx" + counter, 0));
-                    PlayerPrefs.SetFloat("scy" + o, PlayerPrefs.GetFloat("scy" + counter, 0));
-                    PlayerPrefs.SetFloat("scz" + o, PlayerPrefs.GetFloat("scz" + counter, 0));
+                    GameObject.Find(counter.ToString()).name = slot.ToString();
+                    PlayerPrefs.SetString("buildingname" + slot, PlayerPrefs.GetString("buildingname" + counter, "0"));
+                    PlayerPrefs.SetFloat("lox" + slot, PlayerPrefs.GetFloat("lox" + counter, 0));
+                    PlayerPrefs.SetFloat("loy" + slot, PlayerPrefs.GetFloat("loy" + counter, 0));
+                    PlayerPrefs.SetFloat("loz" + slot, PlayerPrefs.GetFloat("loz" + counter, 0));
+                    PlayerPrefs.SetFloat("rox" + slot, PlayerPrefs.GetFloat("rox" + counter, 0));
+                    PlayerPrefs.SetFloat("roy" + slot, PlayerPrefs.GetFloat("roy" + counter, 0));
+                    PlayerPrefs.SetFloat("roz" + slot, PlayerPrefs.GetFloat("roz" + counter, 0));
+                    PlayerPrefs.SetFloat("scx" + slot, PlayerPrefs.GetFloat("scx" + counter, 0));
+                    PlayerPrefs.SetFloat("scy" + slot, PlayerPrefs.GetFloat("scy" + counter, 0));
+                    PlayerPrefs.SetFloat("scz" + slot, PlayerPrefs.GetFloat("scz" + counter, 0));
                     PlayerPrefs.SetInt("buildingcounter", counter - 1);
                 }
                 else
@@ -557,10 +557,10 @@ public class movecs : MonoBehaviour {
             stat = STAT_BUILDINGSETTING;
             // The prefab is looked up by name in the scene and copied. The copy is placed at the
             // player's pose, 10 units ahead.
-            GameObject your = GameObject.Find(getnumber.ToString() + "m");
-            GameObject your1 = GameObject.Find("First Person Controller");
+            GameObject prefab = GameObject.Find(getnumber.ToString() + "m");
+            GameObject player = GameObject.Find("First Person Controller");
 
-            GameObject clone = (GameObject)Instantiate(your, your1.transform.position, your1.transform.rotation);
+            GameObject clone = (GameObject)Instantiate(prefab, player.transform.position, player.transform.rotation);
             clone.transform.Translate(Vector3.forward * 10);
             // Ids 4, 1 and 68 get their own scale, offset or rotation on top of the default
             // placement.

@@ -24,7 +24,7 @@ public class movecs : MonoBehaviour {
     private string timemark;
     private Rect formWindow;
     private Rect smallWindow;
-    private static int getnumber;
+    private static int selectedId;
     private DateTime time;
     public static GameObject BigClone;
     private Vector2 scrollPosition;
@@ -345,7 +345,7 @@ public class movecs : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width * 0.6f, Screen.height * 0.73f - BUTTON_HEIGHT_2, BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "buy"))
             {// 保存并退出
                 moneygetpers = PlayerPrefs.GetFloat("moneygetpers", 0);
-                moneygetpers += Building.buildinginco((getnumber.ToString() + "m"));
+                moneygetpers += Building.buildinginco(selectedId.ToString() + "m");
                 PlayerPrefs.SetFloat("moneygetpers", moneygetpers);
 
                 int counter = PlayerPrefs.GetInt("buildingcounter", 0);
@@ -355,7 +355,7 @@ public class movecs : MonoBehaviour {
                 
                 BigClone.name = (counter.ToString());
                 PlayerPrefs.SetInt("buildingcounter", counter);
-                PlayerPrefs.SetString("buildingname" + counter, (getnumber.ToString() + "m"));
+                PlayerPrefs.SetString("buildingname" + counter, selectedId.ToString() + "m");
                 PlayerPrefs.SetFloat("lox" + counter, BigClone.transform.position.x);
                 PlayerPrefs.SetFloat("loy" + counter, BigClone.transform.position.y);
                 PlayerPrefs.SetFloat("loz" + counter, BigClone.transform.position.z);
@@ -369,12 +369,12 @@ public class movecs : MonoBehaviour {
                 int money = PlayerPrefs.GetInt("money", 1000);
                 // The cost is charged here. buildhouse only checked that money covered it when the
                 // purchase started.
-                money = money - Building.buildingcost(getnumber.ToString() + "m");
+                money = money - Building.buildingcost(selectedId.ToString() + "m");
 
                 int exp = PlayerPrefs.GetInt("exp", 0);
                 // Buying grants exp equal to cost/20 using integer division. A cost of 400 gives
                 // 20, and any cost under 20 gives 0.
-                exp = exp + (Building.buildingcost(getnumber.ToString() + "m") / 20);
+                exp = exp + (Building.buildingcost(selectedId.ToString() + "m") / 20);
                 if (exp > 500000)
                 {
                     exp = 500000;
@@ -522,16 +522,16 @@ public class movecs : MonoBehaviour {
 
 
         GUI.EndScrollView();
-        // A getnumber of 0 means nothing has been picked, so the preview and buy button are
+        // A selectedId of 0 means nothing has been picked, so the preview and buy button are
         // hidden.
-        if(getnumber!=0)
+        if(selectedId!=0)
         { 
-        GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.05f, BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), string.Empty, getnumber.ToString());
+        GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.05f, BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), string.Empty, selectedId.ToString());
         // Buying only checks the funds and sets flag to 1, which starts a short countdown before
         // the clone is spawned.
         if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.82f, BUTTON_WIDTH_2 * 2, BUTTON_WIDTH_2 * 0.4366197f), string.Empty, "buynow")) {
             int moneyall = PlayerPrefs.GetInt("money", 1000);
-            if (moneyall >= Building.buildingcost(getnumber.ToString() + "m")) 
+            if (moneyall >= Building.buildingcost(selectedId.ToString() + "m")) 
                 flag = 1;
             else {
                 saying = "您的金钱还不够哦亲！";
@@ -543,9 +543,9 @@ public class movecs : MonoBehaviour {
         // OnGUI call, and 10 spawns the clone. OnGUI runs several times per frame, so this takes
         // less than ten frames.
         if (flag == 0) {
-            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.59f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), Building.buildingname((getnumber.ToString() + "m")), "lable2");
-            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.67f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), "建造费用:" + Building.buildingcost((getnumber.ToString() + "m")), "lable2");
-            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.75f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), "每小时收益:" + (int)(3600 * Building.buildinginco((getnumber.ToString() + "m"))), "lable2");
+            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.59f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), Building.buildingname(selectedId.ToString() + "m"), "lable2");
+            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.67f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), "建造费用:" + Building.buildingcost(selectedId.ToString() + "m"), "lable2");
+            GUI.Label(new Rect(Screen.width * 0.4903f, Screen.height * 0.75f, BUTTON_WIDTH_2 * 4, BUTTON_HEIGHT_2 * 2), "每小时收益:" + (int)(3600 * Building.buildinginco(selectedId.ToString() + "m")), "lable2");
             }
         else if (flag < 10) {
             GUI.Label(new Rect(Screen.width * 0.62f, Screen.height * 0.67f, BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), "Loading...");
@@ -557,14 +557,14 @@ public class movecs : MonoBehaviour {
             stat = STAT_BUILDINGSETTING;
             // The prefab is looked up by name in the scene and copied. The copy is placed at the
             // player's pose, 10 units ahead.
-            GameObject prefab = GameObject.Find(getnumber.ToString() + "m");
+            GameObject prefab = GameObject.Find(selectedId.ToString() + "m");
             GameObject player = GameObject.Find("First Person Controller");
 
             GameObject clone = (GameObject)Instantiate(prefab, player.transform.position, player.transform.rotation);
             clone.transform.Translate(Vector3.forward * 10);
             // Ids 4, 1 and 68 get their own scale, offset or rotation on top of the default
             // placement.
-            if (getnumber == 4) {
+            if (selectedId == 4) {
                 clone.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
                 clone.transform.Translate(Vector3.forward * 50);
                 clone.transform.Translate(Vector3.up * 9);
@@ -572,12 +572,12 @@ public class movecs : MonoBehaviour {
                 qua.eulerAngles = new Vector3(0, -180, 0);
                 clone.transform.rotation = qua;
                 }
-            if (getnumber == 1) {
+            if (selectedId == 1) {
                 clone.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                 clone.transform.Translate(Vector3.forward * 30);
                 clone.transform.Translate(Vector3.up * 3);
             }
-            if(getnumber==68)
+            if(selectedId==68)
             {
                     clone.transform.Translate(Vector3.forward * 30);
             }
@@ -679,53 +679,53 @@ public class movecs : MonoBehaviour {
         }
 
     /// <summary>
-    /// The button's row top is at 0.06·height + (0.16·height + BUTTON_HEIGHT_2)·(sort − 1), with
+    /// The button's row top is at 0.06·height + (0.16·height + BUTTON_HEIGHT_2)·(row − 1), with
     /// column 1 at 8% of the width and column 2 at 29%. A locked entry shows the "lock" style and
     /// the rank it needs.
     /// </summary>
-    void GuiDrawing( int rank,int need ,int sort ,int fol,string id)
+    void GuiDrawing( int rank,int need ,int row ,int column,string id)
     {
-        if (fol == 1)
+        if (column == 1)
         {
 
 
             if ( rank >= need)
             {
-                if (GUI.Button(new Rect(Screen.width * 0.08f, Screen.height * 0.06f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, id))
+                if (GUI.Button(new Rect(Screen.width * 0.08f, Screen.height * 0.06f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, id))
                 {
-                    getnumber = int.Parse(id);
+                    selectedId = int.Parse(id);
                 }
-                GUI.Label(new Rect(Screen.width * 0.01515f, Screen.height * 0.09f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), Building.buildingname(id+"m"), "lable2");
+                GUI.Label(new Rect(Screen.width * 0.01515f, Screen.height * 0.09f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), Building.buildingname(id+"m"), "lable2");
 
             }
             else
             {
-                if(GUI.Button(new Rect(Screen.width * 0.08f, Screen.height * 0.06f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "lock"))
+                if(GUI.Button(new Rect(Screen.width * 0.08f, Screen.height * 0.06f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, "lock"))
                 {
                     saying = "该建筑还未解锁";
                     happened = System.DateTime.Now;
                 }
-                GUI.Label(new Rect(Screen.width * 0.01515f, Screen.height * 0.09f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), need.ToString() + "级时解锁", "lable2");
+                GUI.Label(new Rect(Screen.width * 0.01515f, Screen.height * 0.09f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), need.ToString() + "级时解锁", "lable2");
             }
         }
-        if (fol == 2)
+        if (column == 2)
         {
             if (rank >= need)
             {
-                if (GUI.Button(new Rect(Screen.width * 0.29f, Screen.height * 0.06f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, id))
+                if (GUI.Button(new Rect(Screen.width * 0.29f, Screen.height * 0.06f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row - 1), BUTTON_WIDTH_2, BUTTON_HEIGHT_2), string.Empty, id))
                 {
-                    getnumber = int.Parse(id);
+                    selectedId = int.Parse(id);
                 }
-                GUI.Label(new Rect(Screen.width * 0.22515f, Screen.height * 0.09f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), Building.buildingname(id+"m"), "lable2");
+                GUI.Label(new Rect(Screen.width * 0.22515f, Screen.height * 0.09f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), Building.buildingname(id+"m"), "lable2");
             }
             else
             {
-                if (GUI.Button(new Rect(Screen.width * 0.29f, Screen.height * 0.06f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort - 1), BUTTON_WIDTH_2,BUTTON_HEIGHT_2), string.Empty, "lock"))
+                if (GUI.Button(new Rect(Screen.width * 0.29f, Screen.height * 0.06f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row - 1), BUTTON_WIDTH_2,BUTTON_HEIGHT_2), string.Empty, "lock"))
                 {
                     saying = "该建筑还未解锁";
                     happened = System.DateTime.Now;
                 }
-                GUI.Label(new Rect(Screen.width * 0.22515f, Screen.height * 0.09f + Screen.height * 0.16f * (sort - 1) + BUTTON_HEIGHT_2 * (sort), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), need.ToString() + "级时解锁", "lable2");
+                GUI.Label(new Rect(Screen.width * 0.22515f, Screen.height * 0.09f + Screen.height * 0.16f * (row - 1) + BUTTON_HEIGHT_2 * (row), BUTTON_WIDTH_2 * 2, BUTTON_HEIGHT_2 * 2), need.ToString() + "级时解锁", "lable2");
             }
         }
 

@@ -49,18 +49,16 @@ public class Move : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		int tmp = Main.rotV;
-
 		if (keyLeft)
 		{
 			// Rotation speed is rotV degrees per second; Time.deltaTime in FixedUpdate is the
 			// fixed step.
-			transform.Rotate(Vector3.down * Time.deltaTime * tmp); 
+			transform.Rotate(Vector3.down * Time.deltaTime * Main.rotV); 
 		}
 
 		if (keyRight)
 		{        
-			transform.Rotate(Vector3.up * Time.deltaTime * tmp); 
+			transform.Rotate(Vector3.up * Time.deltaTime * Main.rotV); 
 		}
 	}
 	
@@ -69,30 +67,28 @@ public class Move : MonoBehaviour
 	{
 		stat = Consts.stat;
 		
-		int tmp = Main.rotV;
-
 		// Time.deltaTime 每一帧所用的时间
 		// W上
 		if(Input.GetKey(KeyCode.W))
 		{
 			// Keys move at rotV units per second too, W over S and A over D when both are pressed.
-			transform.Translate(Vector3.forward * Time.deltaTime * tmp);
+			transform.Translate(Vector3.forward * Time.deltaTime * Main.rotV);
 		}
 		// S下
 		else if(Input.GetKey(KeyCode.S))
 		{
-			transform.Translate(Vector3.back * Time.deltaTime * tmp);    
+			transform.Translate(Vector3.back * Time.deltaTime * Main.rotV);    
 		}
 		
 		// A左 
 		if(Input.GetKey(KeyCode.A))
 		{
-			transform.Rotate(Vector3.down * Time.deltaTime * tmp); 
+			transform.Rotate(Vector3.down * Time.deltaTime * Main.rotV); 
 		} 
 		// D右
 		else if(Input.GetKey(KeyCode.D))
 		{        
-			transform.Rotate(Vector3.up * Time.deltaTime * tmp); 
+			transform.Rotate(Vector3.up * Time.deltaTime * Main.rotV); 
 		}
 		
 

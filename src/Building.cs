@@ -117,31 +117,30 @@ public class Building : MonoBehaviour {
 		return string.Empty;
 	}
 
-	public static void modelsetup1(int id, float scx){
+	public static void modelsetup1(int id, float scale){
 		// The prefab is loaded from Resources by its numeric id. The "m" suffix makes the object
 		// name match the lookup keys.
 		GameObject go = Instantiate(Resources.Load(id.ToString())) as GameObject;
 		go.name = id.ToString() + "m";
-		go.transform.localScale = new Vector3(scx,scx,scx);
+		go.transform.localScale = new Vector3(scale,scale,scale);
 		go.transform.position = new Vector3(0,0,0);
 		go.AddComponent("bouseset");
 		go.AddComponent("MeshCollider");
 	}
-	public static void modelsetup2(int id, float scx){
+	public static void modelsetup2(int id, float scale){
 		GameObject go = Instantiate(Resources.Load(id.ToString())) as GameObject;
 		go.name = id.ToString() + "m";
-		go.transform.localScale = new Vector3(scx,scx,scx);
+		go.transform.localScale = new Vector3(scale,scale,scale);
 		go.transform.position = new Vector3(0,0,0);
 		// One GameObject yields several components, so child names are deduplicated to add the
 		// components once per name.
 		Component[] components = go.GetComponentsInChildren <Component>();
-		ArrayList components2 = new ArrayList();
+		ArrayList names = new ArrayList();
 		foreach(Component child in components){
-			if (!components2.Contains(child.name)) {
-				components2.Add(child.name);
-				GameObject r = child.gameObject;
-				r.AddComponent("Message");
-				r.AddComponent("MeshCollider");
+			if (!names.Contains(child.name)) {
+				names.Add(child.name);
+				child.gameObject.AddComponent("Message");
+				child.gameObject.AddComponent("MeshCollider");
 				
 			}
 		}

@@ -19,11 +19,11 @@ public class MainMenu : MonoBehaviour {
 		
 		// progress runs from 0 to 1, so 0.45 shows as 45%.
 		int percent=(int)(loadOp.progress*100);
-		string str=""+(percent)+"%";
+		string str=percent+"%";
 		// Counts OnGUI calls, which can happen several times per frame.
 		counter++;
 		str+=" ("+counter+")";
 		GUI.Label(new Rect(Screen.width/2-120,Screen.height/2,500,30),"加载中，请耐心等待","loadinglabel");
-		GUI.Label(new Rect(Screen.width/2-20,Screen.height/2+30,500,30),""+str+"","loadinglabel");	
+		GUI.Label(new Rect(Screen.width/2-20,Screen.height/2+30,500,30),str,"loadinglabel");	
 	}
 }

@@ -13,7 +13,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void M5_NewGameLoadsAFreshCourse() {
+	public void NewGameLoadsAFreshCourse() {
 		var s = new Session("golf", "station=5", "totalPar=9");
 		s.Run("click 新游戏");
 		Assert.Equal("Loading", Engine.scene);
@@ -25,7 +25,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void M6_ContinueRestoresTheSavedGame() {
+	public void ContinueRestoresTheSavedGame() {
 		var s = new Session("golf", "station=3", "totalPar=7", "stationPar=2", "ballX=800", "ballY=11", "ballZ=150");
 		s.Enter("继续");
 		Assert.StartsWith("Box 第3洞  杆数：2  总杆数：7", s.Screen);
@@ -34,7 +34,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void L1_LoadingPercentRisesThenTheCourse() {
+	public void LoadingPercentRisesThenTheCourse() {
 		var s = new Session("golf");
 		s.Run("click 新游戏");
 		for (int percent = 10; percent <= 90; percent += 10) {
@@ -45,7 +45,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G1_StatusBarAndAiming() {
+	public void StatusBarAndAiming() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		Assert.StartsWith("Box 第1洞  杆数：0  总杆数：0  角度：0  力度：1000\n", s.Screen);
@@ -63,7 +63,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G2_HitPushesTheBallAlongTheAimAtTheAngle() {
+	public void HitPushesTheBallAlongTheAimAtTheAngle() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("hold left 20", "slide 力度 2000", "slide 角度 0.5");
@@ -78,7 +78,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G3_TerrainFrictionStopsOnlyASlowBallThatTouchesIt() {
+	public void TerrainFrictionStopsOnlyASlowBallThatTouchesIt() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("slide 力度 100", "slide 角度 0.3", "click hit", "collide Golf Terrain", "frames 20");
@@ -93,7 +93,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G4_WaterReturnsTheBallToTheShotsStart() {
+	public void WaterReturnsTheBallToTheShotsStart() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("slide 力度 100", "slide 角度 0.5", "click hit", "frames 150", "slide 力度 2000");
@@ -109,7 +109,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G5_HoleInThenNextHole() {
+	public void HoleInThenNextHole() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("slide 力度 100", "click hit", "collide Golf DWater", "click hit", "collide Golf Win");
@@ -123,7 +123,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G6_LastHoleRecordLandsInOrderAndOutlivesARestart() {
+	public void LastHoleRecordLandsInOrderAndOutlivesARestart() {
 		var s = new Session("golf", "station=18", "totalPar=40", "name1=amy", "totalPar1=30", "name2=bo", "totalPar2=50");
 		s.Enter("继续");
 		s.Run("collide Golf Win");
@@ -145,7 +145,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G7_SettingsKeepTheRotationSpeed() {
+	public void SettingsKeepTheRotationSpeed() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("click systemButton");
@@ -162,7 +162,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G7_SaveThenLoadBringsBackHoleStrokesAndBall() {
+	public void SaveThenLoadBringsBackHoleStrokesAndBall() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("click hit", "collide Golf Win", "click 下一关", "click hit", "frames 5");
@@ -180,7 +180,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G8_TrackBringsTheAimToTheBall() {
+	public void TrackBringsTheAimToTheBall() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		s.Run("click hit", "frames 50");
@@ -190,7 +190,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G9_MapShowsBallHoleAndArrow() {
+	public void MapShowsBallHoleAndArrow() {
 		var s = new Session("golf");
 		s.Enter("新游戏");
 		Assert.DoesNotContain("DrawTexture map", s.Screen);
@@ -205,7 +205,7 @@ public class GolfTests {
 	}
 
 	[Fact]
-	public void G10_RenderTextureBoxAndConstsRunWithTheCourse() {
+	public void RenderTextureBoxAndConstsRunWithTheCourse() {
 		var s = new Session("golf");
 		Consts.stat = Consts.STAT_SUCCESS;
 		s.Enter("新游戏");

@@ -22,7 +22,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void M5_NewGameStartsFresh() {
+	public void NewGameStartsFresh() {
 		var s = new Session("island", "money=5000", "rank=3", "buildingcounter=1", "buildingname1=4m");
 		s.Run("click 新游戏");
 		Assert.Equal("Loading", Engine.scene);
@@ -33,7 +33,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void L2_LoadingPercentAndCountThenTheIsland() {
+	public void LoadingPercentAndCountThenTheIsland() {
 		var s = new Session("island");
 		s.Run("click 新游戏");
 		for (int step = 1; step <= 9; step++) {
@@ -44,7 +44,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I1_StatusPanelAndIncomeUpToTheRanksCap() {
+	public void StatusPanelAndIncomeUpToTheRanksCap() {
 		var s = new Session("island", HourAgo(), "money=700", "exp=5", "moneygetpers=0.027777778");
 		s.Enter("继续");
 		Assert.Contains("Button [title] my island\nButton [pit] 等级:1\nButton [pit] 金钱:700\nButton [pit] 经验:5/20\nButton [pit] inco/h:100\nButton [pit] inco:100/500", s.Screen);
@@ -60,7 +60,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I2_CollectingGivesMoneyExperienceAndOneRank() {
+	public void CollectingGivesMoneyExperienceAndOneRank() {
 		var s = new Session("island", "moneyall=80", "money=100");
 		s.Enter("继续");
 		s.Run("click moneycollect");
@@ -77,7 +77,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I3_WalkingTurningAndTheIslandsEdge() {
+	public void WalkingTurningAndTheIslandsEdge() {
 		var s = new Session("island");
 		s.Enter("新游戏");
 		s.Run("hold goup 5");
@@ -92,7 +92,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I4_BuildListPreviewAndBuyNow() {
+	public void BuildListPreviewAndBuyNow() {
 		var s = new Session("island", "money=100", "rank=3");
 		s.Enter("继续");
 		s.Run("click housebutton");
@@ -117,7 +117,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I5_PlacingThenBuyOrDeny() {
+	public void PlacingThenBuyOrDeny() {
 		var s = new Session("island");
 		s.Enter("新游戏");
 		s.Run("click housebutton", "click 4", "click buynow", "frames 10", "hold goup 10", "hold goleft 20", "click deny");
@@ -135,7 +135,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I6_PlacedBuildingMovedRestoredAndSold() {
+	public void PlacedBuildingMovedRestoredAndSold() {
 		var s = new Session("island");
 		s.Enter("新游戏");
 		Buy(s, 10);
@@ -164,7 +164,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I7_ContinueRebuildsEveryBuildingAndTheIncome() {
+	public void ContinueRebuildsEveryBuildingAndTheIncome() {
 		var s = new Session("island", "rank=2", "moneygetpers=0", "buildingcounter=2",
 			"buildingname1=4m", "lox1=5", "loy1=10", "loz1=60", "roy1=190", "scx1=0.4", "scy1=0.4", "scz1=0.4",
 			"buildingname2=36m", "lox2=-20", "loy2=1", "loz2=30", "roy2=45", "scx2=1", "scy2=1", "scz2=1");
@@ -180,7 +180,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I8_SystemMenu() {
+	public void SystemMenu() {
 		var s = new Session("island", "money=300");
 		s.Enter("继续");
 		s.Run("click systemButton");
@@ -204,7 +204,7 @@ public class IslandTests {
 	}
 
 	[Fact]
-	public void I9_AWarningStaysThreeSeconds() {
+	public void AWarningStaysThreeSeconds() {
 		var s = new Session("island");
 		s.Enter("新游戏");
 		s.Run("click housebutton", "click lock");

@@ -229,11 +229,11 @@ public class movecs : MonoBehaviour {
                 int exp = PlayerPrefs.GetInt("exp", 0);
                 // One exp point is given per 25 collected. For example, 80 gives 3. Any amount
                 // from 1 to 24 still gives 1 point, and 0 gives none.
-                int exptimp = (int)PlayerPrefs.GetFloat("moneyall", 0) / 25;
-                if (exptimp > 0) {
-                    exp = exp + exptimp;
+                int expGain = (int)PlayerPrefs.GetFloat("moneyall", 0) / 25;
+                if (expGain > 0) {
+                    exp = exp + expGain;
                 }
-                else if (exptimp == 0 && (int)PlayerPrefs.GetFloat("moneyall", 0) > 0) {
+                else if (expGain == 0 && (int)PlayerPrefs.GetFloat("moneyall", 0) > 0) {
                     exp++;
                 }
                 if (exp > 500000) {
@@ -530,8 +530,8 @@ public class movecs : MonoBehaviour {
         // Buying only checks the funds and sets flag to 1, which starts a short countdown before
         // the clone is spawned.
         if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.82f, BUTTON_WIDTH_2 * 2, BUTTON_WIDTH_2 * 0.4366197f), string.Empty, "buynow")) {
-            int moneyall = PlayerPrefs.GetInt("money", 1000);
-            if (moneyall >= Building.buildingcost(selectedId.ToString() + "m")) 
+            int money = PlayerPrefs.GetInt("money", 1000);
+            if (money >= Building.buildingcost(selectedId.ToString() + "m")) 
                 flag = 1;
             else {
                 saying = "您的金钱还不够哦亲！";
